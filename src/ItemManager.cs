@@ -30,9 +30,8 @@ public class ItemManager : MonoBehaviour {
             ot.GetComponent<ItemBox>().Name = Items[i].Name;
             ot.GetComponent<ItemBox>().Price = Items[i].Price;
             ot.GetComponent<ItemBox>().SetValues();
-            // Height uses the current index, so after the loop it is 110 times one less than the
-            // item count.
-            Parent.sizeDelta = new Vector2(1058.984f, 110 * i);
+            // Height counts the boxes so far, so after the loop it is 110 times the item count.
+            Parent.sizeDelta = new Vector2(1058.984f, 110 * (i + 1));
         }
     }
 

@@ -27,6 +27,7 @@ public class JobTests {
         Assert.Equal(new[] { "Tea 3 0", "Cake 5 0" }, ItemManager.Instance.ItemsList.Select(r => r.GetComponent<ItemBox>())
             .Select(b => b.NameText.text + " " + b.PriceText.text + " " + b.CountText.text));
         Assert.Equal(-110, ItemManager.Instance.ItemsList[1].anchoredPosition.y);
+        Assert.Equal(220, ItemManager.Instance.Parent.sizeDelta.y);
     }
 
     [Fact]
