@@ -24,12 +24,12 @@ public class ItemManager : MonoBehaviour {
     void Start() {
 
         for (int i = 0; i < Items.Length; i++) {
-            RectTransform ot = Instantiate(ItemBox, Parent.position, Quaternion.identity, Parent).GetComponent<RectTransform>();
-            ItemsList.Add(ot);
-            ot.anchoredPosition = new Vector2(0, -10 - 100 * i);
-            ot.GetComponent<ItemBox>().Name = Items[i].Name;
-            ot.GetComponent<ItemBox>().Price = Items[i].Price;
-            ot.GetComponent<ItemBox>().SetValues();
+            RectTransform box = Instantiate(ItemBox, Parent.position, Quaternion.identity, Parent).GetComponent<RectTransform>();
+            ItemsList.Add(box);
+            box.anchoredPosition = new Vector2(0, -10 - 100 * i);
+            box.GetComponent<ItemBox>().Name = Items[i].Name;
+            box.GetComponent<ItemBox>().Price = Items[i].Price;
+            box.GetComponent<ItemBox>().SetValues();
             // Height counts the boxes so far, so after the loop it is 110 times the item count.
             Parent.sizeDelta = new Vector2(1058.984f, 110 * (i + 1));
         }
