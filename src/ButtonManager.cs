@@ -118,8 +118,7 @@ public class ButtonManager : MonoBehaviour {
         for (int i = 0; i < orders.Count; i++) {
             // Rows are 115 units apart from a 15 unit top margin, while the container grows by 120
             // per order.
-            Vector2 pos = new Vector2(0, -15 - 115*i);
-            orders[i].anchoredPosition = pos;
+            orders[i].anchoredPosition = new Vector2(0, -15 - 115*i);
         }
 
         Parent.sizeDelta = new Vector2(496.034f, 120 * orders.Count);
